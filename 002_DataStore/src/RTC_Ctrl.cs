@@ -1,5 +1,4 @@
 using System;
-using NetToolKit;
 using System.Threading;
 
 namespace DataStore

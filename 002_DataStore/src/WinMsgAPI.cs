@@ -2,7 +2,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System;
 using LanguageTool;
-using NetToolKit;
 
 namespace DataStore
 {
