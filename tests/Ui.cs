@@ -19,3 +19,52 @@ static class Ui
         return done();
     }
 }
+
+/// <summary>
+/// While it lives, answers every message box with Answer and keeps the texts they showed.
+/// </summary>
+sealed class MessageBoxes : IDisposable
+{
+    public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
+    public DialogResult Answer;
+    readonly Timer timer = new Timer { Interval = 100 };
+    readonly System.Collections.Generic.HashSet<Form> answered = new System.Collections.Generic.HashSet<Form>();
+
+    public MessageBoxes(DialogResult answer)
+    {
+        Answer = answer;
+        timer.Tick += delegate
+        {
+            foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                if (f.GetType().Name == "MessageBoxForm" && answered.Add(f))
+                {
+                    Texts.Add((string)Reflect.Get(f, "msgbox_text"));
+                    f.DialogResult = Answer;
+                }
+        };
+        timer.Start();
+    }
+
+    public void Dispose()
+    {
+        timer.Stop();
+        timer.Dispose();
+    }
+}
+
+static class Reflect
+{
+    const System.Reflection.BindingFlags All = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+
+    public static object Get(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(name, All);
+            if (f != null) return f.GetValue(o);
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    public static T Get<T>(object o, string name) { return (T)Get(o, name); }
+}
