@@ -1,6 +1,8 @@
 /* Stand-in for Windows' User32.dll on this machine, over X11: PostMessage closes a window or
    presses and releases the left button on it; FindWindow finds a top-level window by its title;
-   SetForegroundWindow raises and focuses it. */
+   SetForegroundWindow raises and focuses it; GetSystemMetrics gives the screen size; GetWindowLong
+   gives a window's style as far as X11 knows it (WS_VISIBLE); a window's DC for gdi32's BitBlt is
+   the window itself. */
 #include <stdio.h>
 #include "x11win.h"
 
@@ -49,4 +51,44 @@ unsigned long FindWindow(const char *cls, const char *title)
 int SetForegroundWindow(unsigned long hwnd)
 {
     return x11_raise(hwnd, 0, 1);
+}
+
+#define SM_CXSCREEN 0
+#define SM_CYSCREEN 1
+#define GWL_STYLE (-16)
+#define WS_VISIBLE 0x10000000
+
+int GetSystemMetrics(int index)
+{
+    XErrorHandler old;
+    Display *d;
+    int value = 0;
+    if (!(d = x11_open(&old))) return 0;
+    if (index == SM_CXSCREEN) value = DisplayWidth(d, DefaultScreen(d));
+    else if (index == SM_CYSCREEN) value = DisplayHeight(d, DefaultScreen(d));
+    x11_close(d, old);
+    return value;
+}
+
+int GetWindowLong(unsigned long hwnd, int index)
+{
+    XErrorHandler old;
+    Display *d;
+    XWindowAttributes a;
+    int style = 0;
+    if (index != GWL_STYLE || !(d = x11_open(&old))) return 0;
+    if (XGetWindowAttributes(d, hwnd, &a) && a.map_state == IsViewable) style = WS_VISIBLE;
+    x11_close(d, old);
+    return style;
+}
+
+unsigned long GetWindowDC(unsigned long hwnd)
+{
+    return hwnd;
+}
+
+int ReleaseDC(unsigned long hwnd, unsigned long hdc)
+{
+    (void)hwnd;
+    return hdc != 0;
 }

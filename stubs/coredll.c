@@ -1,6 +1,7 @@
 /* Stand-in for Windows CE's coredll.dll on this machine. Memory, the tick count, the platform type
    (this machine's uname) and raising a window do the real work here; GetCapture has no X11
-   counterpart and answers no window, so the CE scroll message of SendMessage goes nowhere. */
+   counterpart and answers no window, so the CE scroll message of SendMessage goes nowhere.
+   RegFlushKey (writing the CE registry hive to flash) answers ERROR_SUCCESS and does nothing. */
 #include <stdint.h>
 #include <time.h>
 #include <sys/utsname.h>
@@ -48,4 +49,10 @@ int SetWindowPos(unsigned long hwnd, long after, int x, int y, int cx, int cy, u
 {
     (void)after; (void)x; (void)y; (void)cx; (void)cy;
     return x11_raise(hwnd, (flags & SWP_SHOWWINDOW) != 0, 0);
+}
+
+int RegFlushKey(unsigned long key)
+{
+    (void)key;
+    return 0;
 }

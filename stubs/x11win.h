@@ -39,7 +39,7 @@ static Window x11_top(Display *d, Window w)
 
 /* WM_CLOSE asks the top-level window to close (WM_DELETE_WINDOW); WM_LBUTTONDOWN/UP press or
    release the left button at the lParam position (x low word, y high word). */
-static int x11_post(unsigned long hwnd, unsigned int msg, long lparam)
+__attribute__((unused)) static int x11_post(unsigned long hwnd, unsigned int msg, long lparam)
 {
     XErrorHandler old;
     Display *d = x11_open(&old);
@@ -71,7 +71,7 @@ static int x11_post(unsigned long hwnd, unsigned int msg, long lparam)
     return ok;
 }
 
-static int x11_raise(unsigned long hwnd, int show, int focus)
+__attribute__((unused)) static int x11_raise(unsigned long hwnd, int show, int focus)
 {
     XErrorHandler old;
     Display *d = x11_open(&old);

@@ -1,0 +1,18 @@
+using System.Threading;
+
+namespace BC_Printer
+{
+    /// <summary>
+    /// Stand-in for the panel's printer driver (a device): the print thread runs, and as this
+    /// machine has no panel printer it never gets a job.
+    /// </summary>
+    public class BC_Printer
+    {
+        public static Thread PrintThread = null;
+
+        public static void Run()
+        {
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+}
