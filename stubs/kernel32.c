@@ -1,5 +1,5 @@
 /* Stand-in for Windows' kernel32.dll on this machine: GetPrivateProfileString and
-   GetPrivateProfileInt read real INI files (a '\' in the path is taken as '/'; section and key
+   GetPrivateProfileInt read real INI files (a '\' in the path is taken as '/' and a drive letter as the root; section and key
    names match without regard to case, as on Windows); GetDiskFreeSpaceEx reads the file system's
    free space. CreateEvent hands out a new event handle; Beep (the panel's buzzer) keeps still for its
    duration and SetLocalTime (the device clock) answers success: neither changes this machine. */
@@ -14,6 +14,7 @@
 static void unix_path(const char *path, char *out, size_t size)
 {
     char *p;
+    if (path[0] && path[1] == ':') path += 2; /* a drive letter stands for the file system's root */
     snprintf(out, size, "%s", path);
     for (p = out; *p; p++) if (*p == '\\') *p = '/';
 }

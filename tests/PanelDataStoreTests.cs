@@ -48,8 +48,11 @@ public class PanelDataStoreTests : IDisposable
         Assert.Equal(new long[] { 0 }, store.GetDumpClearEndTime(0));
         Assert.Equal(new[] { today.AddDays(-2).ToFileTimeUtc(), today.ToFileTimeUtc() }, store.GetDumpClearEndTime(3));
 
+        store.PrepareForDump();
+        Assert.Equal(new[] { 0, today.ToFileTimeUtc() }, store.GetDumpClearEndTime(61));
         DataStore.DataStore.Selected_Period = new long[] { 5, 6 };
-        Assert.Equal(new long[] { 5, 6 }, store.GetDumpClearEndTime(61));
+        Assert.Equal(new long[] { 5, 6 }, store.GetDumpClearEndTime(3));
+        store.PrepareForDump();
         DataStore.DataStore.Selected_Period = null;
         Assert.Equal(new long[] { 5, 6 }, store.GetDumpClearEndTime(61, false, true, true));
         Assert.Equal(new long[] { 0 }, store.GetDumpClearEndTime(0));

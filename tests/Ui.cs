@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -27,6 +28,8 @@ sealed class MessageBoxes : IDisposable
 {
     public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
     public DialogResult Answer;
+    /// <summary>Runs as each box is answered, while it is still open.</summary>
+    public Action Seen;
     readonly Timer timer = new Timer { Interval = 100 };
     readonly System.Collections.Generic.HashSet<Form> answered = new System.Collections.Generic.HashSet<Form>();
 
@@ -36,9 +39,10 @@ sealed class MessageBoxes : IDisposable
         timer.Tick += delegate
         {
             foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
-                if (f.GetType().Name == "MessageBoxForm" && answered.Add(f))
+                if ((f.GetType().Name == "MessageBoxForm" || f.GetType().Name == "nMessageBox") && f.Visible && answered.Add(f))
                 {
-                    Texts.Add((string)Reflect.Get(f, "msgbox_text"));
+                    Texts.Add(f.GetType().Name == "nMessageBox" ? f.Controls.OfType<Label>().Single().Text : (string)Reflect.Get(f, "msgbox_text"));
+                    if (Seen != null) Seen();
                     f.DialogResult = Answer;
                 }
         };

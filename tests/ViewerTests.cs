@@ -16,9 +16,9 @@ public class ViewerTests
         return Path.Combine(dir, Path.GetFileName(exe));
     }
 
-    static Process Start(string exe)
+    static System.Diagnostics.Process Start(string exe)
     {
-        return Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false });
+        return System.Diagnostics.Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false });
     }
 
     static bool WaitForWindow(string title)

@@ -121,16 +121,17 @@ namespace DataStore
         }
 
         /// <summary>
-        /// The range of a dump or clear: the PC's period (kept for the net dump's finish, counts 61 and
-        /// up), else the last Count days for 1 to 30, else everything { 0 }. Ends are midnights of the
-        /// last day. The flags name the caller's job and change nothing here.
+        /// The range of a dump or clear: the PC's period; for the counts of a net dump (61 and up) the
+        /// period of the last one, up to today when there was none; the last Count days for 1 to 30;
+        /// else everything { 0 }. Ends are midnights of the last day. The flags name the caller's job
+        /// and change nothing here.
         /// </summary>
         public long[] GetDumpClearEndTime(int Count, bool AutoDump = false, bool ForClear = false, bool NetDump = false)
         {
-            if (Selected_Period != null) m_LastPeriod = (long[])Selected_Period.Clone();
             long[] period = Selected_Period ?? (Count >= 61 ? m_LastPeriod : null);
             if (period != null) return (long[])period.Clone();
             DateTime today = RTC_Ctrl.Now().Date;
+            if (Count >= 61) return new long[] { 0, today.ToFileTimeUtc() };
             if (Count >= 1 && Count <= 30)
                 return new long[] { today.AddDays(1 - Count).ToFileTimeUtc(), today.ToFileTimeUtc() };
             return new long[] { 0 };
@@ -164,10 +165,13 @@ namespace DataStore
             return new List<object> { MoveDataLogPath, GlobalFunctions.DataStorePath + "\\MoveAlarm" };
         }
 
-        /// <summary>Moves the data log files of the selected period aside for the net dump; logging goes on in new files.</summary>
+        /// <summary>
+        /// Moves the data log files of the selected period aside for the net dump, and keeps the period
+        /// for its finish; logging goes on in new files.
+        /// </summary>
         public void PrepareForDump()
         {
-            long[] p = Selected_Period;
+            long[] p = m_LastPeriod = Selected_Period;
             DateTime[] range = p == null ? new[] { DateTime.FromFileTimeUtc(0) }
                 : p.Select(t => DateTime.FromFileTimeUtc(t)).ToArray();
             lock (m_Storing)

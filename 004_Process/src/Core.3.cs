@@ -123,7 +123,7 @@ namespace Process
         private static extern int ReleaseDCPC(IntPtr hWnd, IntPtr hDC);
         [DllImport("coredll.dll", EntryPoint = "ReleaseDC")]
         private static extern int ReleaseDCCE(IntPtr hWnd, IntPtr hDC);
-        [DllImport("gdi32", EntryPoint = "BitBlt")]
+        [DllImport("GDI32.dll", EntryPoint = "BitBlt")]
         private static extern bool BitBltPC(IntPtr hdc, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, uint dwRop);
         [DllImport("coredll.dll", EntryPoint = "BitBlt")]
         private static extern bool BitBltCE(IntPtr hdc, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, uint dwRop);

@@ -40,10 +40,10 @@ public partial class Core
 
         int[] TotalDayOfMonth = {0, 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334}; 
         // Days counted from 1 Jan 2000, with 1 Jan 2000 as day 1. TotalDayOfMonth[month] holds the
-        // days before that month in a non-leap year, and (year - 2000) / 4 adds one day for each
-        // leap year before this one. Example: 1 Mar 2004 gives 4*365 + 59 + 1 + 1 = 1521, and line
-        // 46 then makes it 1522.
-        int arg_DayCount = (year - 2000) * 365 + TotalDayOfMonth[month] + day + (year - 2000) / 4;
+        // days before that month in a non-leap year, and (year - 2000 + 3) / 4 adds one day for each
+        // leap year before this one, 2000 included. Example: 1 Mar 2004 gives 4*365 + 59 + 1 + 1 =
+        // 1521, and line 46 then makes it 1522; 1 Jan 2001 gives 365 + 0 + 1 + 1 = 367.
+        int arg_DayCount = (year - 2000) * 365 + TotalDayOfMonth[month] + day + (year - 2000 + 3) / 4;
 
         // The current year's leap day only counts once February is over. The year % 4 rule matches
         // the Gregorian calendar for every year from 2000 to 2099.
