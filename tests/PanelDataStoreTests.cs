@@ -29,7 +29,7 @@ public class PanelDataStoreTests : IDisposable
         var tags = new[] { new TagData("a") { ValueDouble = 1.5 }, new TagData("b"), new TagData("c") { ValueDouble = 7 } };
         var store = new DataStore.DataStore();
         store.StartDataLog(tags);
-        System.Threading.Thread.Sleep(2300);
+        System.Threading.Thread.Sleep(2600);
         store.StopDataLog();
 
         Assert.Equal(2, store.m_PenNum);

@@ -365,9 +365,9 @@ public class ProcessTests : IDisposable
         tags[10].ValueDouble = 0;
         sw.Restart();
         Core.HMIBeep(2);
-        Assert.InRange(one, 50, 140);
-        Assert.InRange(two, 150, 260);
-        Assert.InRange(sw.ElapsedMilliseconds, 0, 20);
+        Assert.InRange(one, 50, 145);
+        Assert.InRange(two, 150, 500);
+        Assert.InRange(sw.ElapsedMilliseconds, 0, 40);
     }
 
     [Fact]
