@@ -5,33 +5,20 @@ using System.Windows.Forms;
 namespace Process
 {
     /// <summary>
-    /// The progress of a net dump's compression: the file being added and the percent done. The dump
-    /// thread calls it; each call runs on the thread that made the dialog.
+    /// The progress of a net dump's compression: under the dump's text, the file being added and the
+    /// percent done. The dump thread calls it.
     /// </summary>
-    public class CompressData : Form
+    public class CompressData : Dump
     {
-        private readonly Form m_Owner;
-        private readonly Label m_File = new Label { Dock = DockStyle.Top, Height = 40, TextAlign = ContentAlignment.MiddleCenter };
-        private readonly Label m_Percent = new Label { Dock = DockStyle.Top, Height = 40, TextAlign = ContentAlignment.MiddleCenter };
+        private readonly Label m_File = new Label { Dock = DockStyle.Bottom, Height = 40, TextAlign = ContentAlignment.MiddleCenter };
+        private readonly Label m_Percent = new Label { Dock = DockStyle.Bottom, Height = 40, TextAlign = ContentAlignment.MiddleCenter };
 
         public CompressData(Form owner, string text)
+            : base(owner, text)
         {
-            m_Owner = owner;
-            Text = text;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            ControlBox = false;
-            ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
-            Controls.Add(m_Percent);
             Controls.Add(m_File);
-            Controls.Add(new Label { Text = text, Dock = DockStyle.Top, Height = 40, TextAlign = ContentAlignment.MiddleCenter });
-            CreateHandle();
-        }
-
-        private void OnUI(Action action)
-        {
-            if (InvokeRequired) BeginInvoke(action);
-            else action();
+            Controls.Add(m_Percent);
         }
 
         /// <summary>Takes half the owner's width, centred over it.</summary>
@@ -46,19 +33,9 @@ namespace Process
             OnUI(() => { m_File.Text = ""; m_Percent.Text = "0 %"; });
         }
 
-        public void ShowUI()
-        {
-            OnUI(() => Show(m_Owner));
-        }
-
         public void UpdateProgress(string fileName, string percent)
         {
             OnUI(() => { m_File.Text = fileName; m_Percent.Text = percent; });
-        }
-
-        public void HideUI()
-        {
-            OnUI(Hide);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
@@ -420,11 +421,10 @@ namespace Process
         {
             string extList = ExtDataStore + "\\BatchAlarm\\Alarm\\Alarm.lst";
             TAlmHead head, extHead;
-            ulong dumped = 0;
-            GetAlarmEndTime(extList, ref dumped);
             lock (DataStore.DataStore.m_Storing)
             {
                 List<byte[]> records = ReadAlarmList(extList, out extHead);
+                ulong dumped = records.Count == 0 ? 0 : records.Max(AlarmEnd);
                 foreach (byte[] rec in ReadAlarmList(AlarmPath + "\\Alarm.lst", out head))
                     if (InAlarmRange(rec, StartTime, EndTime) && AlarmEnd(rec) > dumped) records.Add(rec);
                 WriteAlarmList(extList, head, records);

@@ -5,11 +5,12 @@ using System.Windows.Forms;
 namespace Process
 {
     /// <summary>
-    /// Shown while the PC fetches a net dump's archive; any thread may show or hide it.
+    /// Shown while the PC fetches a net dump's archive; any thread may show or hide it, and each call
+    /// runs on the thread that made the dialog.
     /// </summary>
     public class Dump : Form
     {
-        private readonly Form m_Owner;
+        protected readonly Form m_Owner;
 
         public Dump(Form owner, string text)
         {
@@ -24,7 +25,7 @@ namespace Process
             CreateHandle();
         }
 
-        private void OnUI(Action action)
+        protected void OnUI(Action action)
         {
             if (InvokeRequired) BeginInvoke(action);
             else action();
