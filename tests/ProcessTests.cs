@@ -353,6 +353,29 @@ public class ProcessTests : IDisposable
     }
 
     [Fact]
+    public void NetDumpOfCount0_ZipsTheWholeDataLogWhateverItsPeriod_AndItsFinishClearsIt()
+    {
+        Start();
+        Reflect.Get<DataStore.DataStore>(core, "TagDataStore").StopDataLog();
+        Directory.CreateDirectory(Store + "/DataLog");
+        File.WriteAllText(Store + "/DataLog/20260501.log", "2026/05/01 10:00:00,1,2\r\n");
+        WriteAlarms(Store + "/BatchAlarm/Alarm/Alarm.lst", new DateTime(2026, 5, 1, 12, 0, 0));
+
+        core.SetNetFunction("NetDumpStart", Payload(0));
+        Assert.True(Ui.Until(() => Reflect.Get<int>(core, "FTPDumpReady") == 2, 10000));
+        using (var zip = ZipFile.OpenRead("/CompressData.zip"))
+            Assert.Equal(new[] { "ResidentFlash/DataStore/MoveAlarm/Alarm.lst", "ResidentFlash/DataStore/MoveDataLog/20260501.log" },
+                         zip.Entries.Select(e => e.FullName).OrderBy(n => n));
+
+        core.SetNetFunction("NetDumpFinish", null);
+        Assert.True(Ui.Until(() => !DataStore.GlobalFunctions.IsPCDumping, 10000));
+        Assert.Empty(Directory.GetFiles(Store + "/DataLog"));
+        Assert.False(Directory.Exists(Store + "/MoveDataLog"));
+        Assert.False(Directory.Exists(Store + "/MoveAlarm"));
+        Assert.False(File.Exists("/CompressData.zip"));
+    }
+
+    [Fact]
     public void Beep_IsSilentWhenTag10IsOff_AndDoubleForType2()
     {
         Start();

@@ -22,6 +22,7 @@ namespace DataStore
         public static long[] Selected_Period = null;
         public static List<string> Dumped_AlarmBatches = new List<string>();
         private static long[] m_LastPeriod = null;
+        private bool m_WholeDump = false;
 
         public WaitDialog dlg = new WaitDialog();
         public int m_PenNum = 0;
@@ -159,20 +160,24 @@ namespace DataStore
             return LastSampleTime(dir);
         }
 
-        /// <summary>What a net dump sends: the folders that PrepareForDump and the alarm switch fill.</summary>
+        /// <summary>
+        /// What a net dump sends: the folders that PrepareForDump and the alarm switch fill. A count
+        /// of 0 dumps the whole store, so PrepareForDump then moves every data log file.
+        /// </summary>
         public List<object> GetDumpFiles(int Count)
         {
+            m_WholeDump = Count == 0;
             return new List<object> { MoveDataLogPath, GlobalFunctions.DataStorePath + "\\MoveAlarm" };
         }
 
         /// <summary>
-        /// Moves the data log files of the selected period aside for the net dump, and keeps the period
-        /// for its finish; logging goes on in new files.
+        /// Moves the data log files of the selected period (all of them for a whole-store dump) aside for
+        /// the net dump, and keeps the period for its finish; logging goes on in new files.
         /// </summary>
         public void PrepareForDump()
         {
             long[] p = m_LastPeriod = Selected_Period;
-            DateTime[] range = p == null ? new[] { DateTime.FromFileTimeUtc(0) }
+            DateTime[] range = p == null || m_WholeDump ? new[] { DateTime.FromFileTimeUtc(0) }
                 : p.Select(t => DateTime.FromFileTimeUtc(t)).ToArray();
             lock (m_Storing)
             {
