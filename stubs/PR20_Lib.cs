@@ -1,3 +1,4 @@
+// Stand-in for the PR20 recorder's library (PR20_Lib), outside code that is not this project's; compiled into Process.dll.
 using Microsoft.Win32;
 
 namespace PR20_Lib

@@ -1,3 +1,4 @@
+// Stand-in for the panel's printer driver (BC_Printer), outside code that is not this project's; compiled into Process.dll.
 using System.Threading;
 
 namespace BC_Printer
