@@ -36,6 +36,17 @@ public class AbccConfigTests : IDisposable
         return form;
     }
 
+    /// <summary>Shows the dialog modally, as the configuration tool does; the user's steps run once it is up, then it closes.</summary>
+    static void ShowDialog(MainConfigForm form, Action user)
+    {
+        using (var timer = new Timer { Interval = 300 })
+        {
+            timer.Tick += delegate { timer.Stop(); user(); form.Close(); };
+            timer.Start();
+            form.ShowDialog();
+        }
+    }
+
     static UserControl Panel(MainConfigForm form) { return Reflect.Get<UserControl>(form, "m_ParentCtrl"); }
     static T C<T>(MainConfigForm form, string name) { return Reflect.Get<T>(Panel(form), name); }
     static void Click(MainConfigForm form, string button) { C<Button>(form, button).PerformClick(); Application.DoEvents(); }
@@ -87,6 +98,20 @@ public class AbccConfigTests : IDisposable
         Assert.Equal(Marshal.SizeOf(typeof(stHeader)), new FileInfo(Ext(module)).Length);
         Assert.Equal(Marshal.SizeOf(typeof(stHeader)), header.m_stHeaderSize);
         Assert.Equal(0, header.m_BlockCount);
+    }
+
+    [Theory]
+    [InlineData("Modbus")]
+    [InlineData("CC-Link")]
+    public void AFileMarkedNeverEdited_IsSavedOverOnClose(string module)
+    {
+        var file = new StructFileHandle(Ext(module), typeof(stHeader));
+        file.Open(FileMode.CreateNew, FileAccess.Write, FileShare.None);
+        file.WriteStructure(new stHeader { m_stHeaderSize = (ushort)Marshal.SizeOf(typeof(stHeader)), m_REV1 = 1 });
+        file.Close();
+
+        Open(module).Close();
+        Assert.Equal(1, ReadFile(Ext(module), new List<stBlock>()).m_Modify);
     }
 
     [Fact]
@@ -144,6 +169,24 @@ public class AbccConfigTests : IDisposable
             Assert.Empty(list.Items);
             Assert.Equal("Total Used : 0 bytes", form.toolStripStatusLabelTotalUsedSize.Text);
         }
+    }
+
+    [Fact]
+    public void NewBlocks_ThatExactlyFillTheirDirectionAndTheTotal_AreNoMappingError()
+    {
+        var form = Open("Modbus");
+        BlockTab(form);
+        Click(form, "btnNewBlock");
+        C<NumericUpDown>(form, "numudLength").Value = 127;
+        Click(form, "btnNewBlock");
+        Assert.Null(Reflect.Get<string>(Panel(form), "m_strBlockNameTmp"));
+        Assert.Equal("Read Used : 256 bytes", form.toolStripStatusLabelReadUsedSize.Text);
+
+        Click(form, "btnNewBlock");
+        C<NumericUpDown>(form, "numudLength").Value = 127;
+        Click(form, "btnNewBlock");
+        Assert.Null(Reflect.Get<string>(Panel(form), "m_strBlockNameTmp"));
+        Assert.Equal("Total Used : 512 bytes", form.toolStripStatusLabelTotalUsedSize.Text);
     }
 
     MainConfigForm OpenWithTwoBlocks()
@@ -237,18 +280,29 @@ public class AbccConfigTests : IDisposable
             C<NumericUpDown>(form, "nudLength").Value = 40;
             Click(form, "btnApply");
             Assert.Equal("Read Used -> Bit Area : 100, Word Area : 0", form.toolStripStatusLabelReadUsedSize.Text);
+            Click(form, "btnNewBlock");
+            C<ComboBox>(form, "cmbDataType").SelectedIndex = 2;
+            C<NumericUpDown>(form, "nudLength").Value = 3;
         }
         form.Close();
 
         var blocks = new List<stBlock>();
         var header = ReadFile(Ext("CC-Link"), blocks);
         Assert.Equal(5, header.m_ModuleNum);
-        Assert.Equal(new[] { 60, 40 }, blocks.Select(b => (int)b.m_Length));
-        var again = Open("CC-Link");
+        Assert.Equal(new[] { 60, 40, 3 }, blocks.Select(b => (int)b.m_Length));
+        var again = Open("CC-Link", false);
+        IEnumerable<string> rows = null, totals = null;
+        ShowDialog(again, () =>
+        {
+            rows = C<ListView>(again, "listViewBlock").Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToList();
+            totals = C<List<sBlock>>(again, "m_BlockList").Select(b => b.m_Name + " " + b.m_TotalLength).ToList();
+        });
         Assert.Equal(2, C<ComboBox>(again, "cmbExtCycles").SelectedIndex);
-        Assert.Equal(2, C<ListView>(again, "listViewBlock").Items.Count);
-        Assert.Equal(100, Tags(again).Count);
-        Assert.Equal("CC-Link.Block2.39 Boolean 0 ", Tags(Open("CC-Link")).Last());
+        Assert.Equal(new[] { "Block1 Read Bit 60 ", "Block2 Read Bit 40 ", "Block3 Read Double Word 3 " }, rows);
+        Assert.Equal(new[] { "Block1 60", "Block2 40", "Block3 12" }, totals);
+        Assert.Equal(103, Tags(again).Count);
+        Assert.Equal("CC-Link.Block3.3", again.CopyRegister("CC-Link.Block3.2"));
+        Assert.Equal("CC-Link.Block3.3 Int32 0 ", Tags(Open("CC-Link")).Last());
     }
 
     [Fact]
@@ -278,6 +332,21 @@ public class AbccConfigTests : IDisposable
         C<NumericUpDown>(form, "numudLength").Value = 128;
         form.Close();
         Assert.Equal("", Open("Modbus", false).CopyRegister("Modbus.Block2.0"));
+    }
+
+    [Fact]
+    public void CopyRegister_AfterTheToolShowedTheDialogAndTookItsTags_GrowsTheBlock_AndLaterEditsAreSaved()
+    {
+        var form = Open("Modbus", false);
+        ShowDialog(form, () => { BlockTab(form); Click(form, "btnNewBlock"); Click(form, "btnNewBlock"); });
+        Assert.Equal(2, Tags(form).Count);
+
+        Assert.Equal("Modbus.Block2.1", form.CopyRegister("Modbus.Block2.0"));
+        Assert.Equal(2, C<ListView>(form, "listViewBlock").Items.Count);
+        ShowDialog(form, () => C<NumericUpDown>(form, "numudLength").Value = 5);
+        var blocks = new List<stBlock>();
+        ReadFile(Ext("Modbus"), blocks);
+        Assert.Equal(new[] { 1, 5 }, blocks.Select(b => (int)b.m_Length));
     }
 
     [Fact]

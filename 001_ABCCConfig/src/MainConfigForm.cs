@@ -69,6 +69,7 @@ namespace ABCC_Config
             {
                 if (CtrlList[count] == null)
                 {
+                    count++;
                     continue;
                 }
 
@@ -373,7 +374,8 @@ namespace ABCC_Config
 
             if (m.Msg == WM_SYSCOMMAND)
             {
-                if (m.WParam == (IntPtr)SC_CLOSE)
+                // The four low bits of the command are the system's own.
+                if ((m.WParam.ToInt64() & 0xFFF0) == SC_CLOSE)
                 {
                     GlobalSystemVars.CaptureCloseMsg = true;
                     // Called with null sender and null event args, so this handler must not use

@@ -137,10 +137,13 @@ namespace ABCC_Config.TORRELIO_and_DPV0
             GlobalSystemVars.SetComBoBoxLanguage(cmbIOType.Items);
             GlobalSystemVars.SetListViewLanguage(listViewBlock.Columns);
 
+            // A later load (LoadAction after GetTagParameter released the list) starts again from
+            // no blocks, before the combo changes below clear the rows of the earlier load.
+            m_BlockList = new List<sBlock>(m_iBlockCntMax);
+            Clear_All_Data();
+
             // Set the communication settings to their default values.
             GlobalSystemVars.SetComponentDefValue(m_cntCommCfgCtrl);
-
-            m_BlockList = new List<sBlock>(m_iBlockCntMax);
 
             stHeader t_stHeader = null;
             StructFileHandle t_fdiBlockInfo = new StructFileHandle(GlobalSystemVars.ModuleFilePath, typeof(stHeader));
@@ -165,6 +168,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
                 // default communication settings stay and no blocks are read.
                 if (t_stHeader.m_REV1 == 1 && t_stHeader.m_Modify == 0)
                 {
+                    t_fdiBlockInfo.Close();
                     Show_Used_Data_Size();
                     panelBlockOperate.Visible = false;
                 }
@@ -186,7 +190,16 @@ namespace ABCC_Config.TORRELIO_and_DPV0
                             stBlock t_stBlock = (stBlock)t_fdiBlockInfo.GetNextStructureValue();
                             // The combos above are set before any block is added. Each combo
                             // change runs Set_Area_Size, which clears all blocks, so reversing
-                            // this order would drop the loaded blocks.
+                            // this order would drop the loaded blocks. The editor fields show
+                            // the block, whose row takes its texts from them; status 1, as for a
+                            // new block, keeps the selection handler from committing them into
+                            // the previous row.
+                            tbName.Text = t_stBlock.m_Name;
+                            tbComment.Text = t_stBlock.m_Comment;
+                            cmbIOType.SelectedIndex = t_stBlock.m_IO;
+                            cmbDataType.SelectedIndex = Convert_DataType_Index(t_stBlock.m_DataType);
+                            nudLength.Value = t_stBlock.m_Length;
+                            m_sbyOperatorStatus = 1;
                             Add_New_Block(t_stBlock.m_Name, t_stBlock.m_Comment, t_stBlock.m_IO, Convert_DataType_Index(t_stBlock.m_DataType), t_stBlock.m_Length);
                         }
 
@@ -392,7 +405,9 @@ namespace ABCC_Config.TORRELIO_and_DPV0
         public void ClosingAction()
         {
             m_sbyOperatorStatus = 3;
-            ParentForm_FormClosing(null, null);
+            ParentForm_FormClosing(null, new FormClosingEventArgs(CloseReason.None, false));
+            // Later edits in the dialog are handled and checked again.
+            m_sbyOperatorStatus = 0;
         }
 
         /// <summary>
@@ -554,8 +569,9 @@ namespace ABCC_Config.TORRELIO_and_DPV0
         private void Add_New_Block(string blockName, string blockComment, int ioType, int dataType, int length)
         {
             // Length and total length are limited to ushort, so Convert.ToUInt16 throws if the
-            // shifted length exceeds 65535.
-            sBlock t_BlockInfo = new sBlock(blockName, blockComment, Convert.ToByte(ioType), m_abDataTypeIndex[dataType], 0, Convert.ToUInt16(length), Convert.ToUInt16(length << (m_abDataTypeScale[dataType] - 1)));
+            // shifted length exceeds 65535. The shift is the scale halved, as in the selection
+            // handler, so the total length is the length times the scale.
+            sBlock t_BlockInfo = new sBlock(blockName, blockComment, Convert.ToByte(ioType), m_abDataTypeIndex[dataType], 0, Convert.ToUInt16(length), Convert.ToUInt16(length << (m_abDataTypeScale[dataType] >> 1)));
             m_BlockList.Add(t_BlockInfo);
             // Throws if the name is already taken. Callers pick names through
             // Generate_New_Block_Name or the load file.

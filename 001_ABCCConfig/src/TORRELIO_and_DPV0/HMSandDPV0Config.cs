@@ -153,6 +153,9 @@ namespace ABCC_Config.TORRELIO_and_DPV0
 
             /* Reading file */
             m_BlockList = new List<sBlock>(m_iBlockCntMax);
+            // A later load (LoadAction after GetTagParameter released the list) drops the rows of
+            // the earlier one.
+            this.listViewBlock.Items.Clear();
             stHeader tmpStHeader = null;
             StructFileHandle sfhTmp = new StructFileHandle(GlobalSystemVars.ModuleFilePath, typeof(stHeader));
             // A new file gets only a header with its own size and no blocks.
@@ -176,6 +179,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
                 // m_BlockListTmp stays null.
                 if (tmpStHeader.m_REV1 == 1 && tmpStHeader.m_Modify == 0) // 修改未保存，显示修改时状态
                 {
+                    sfhTmp.Close();
                     ShowUsedDataSize();
                     panelBlockOperate.Visible = false;
                     return;
@@ -461,7 +465,8 @@ namespace ABCC_Config.TORRELIO_and_DPV0
 
         public void ClosingAction()
         {
-            ParentForm_FormClosing(null, null);
+            ParentForm_FormClosing(null, new FormClosingEventArgs(CloseReason.None, false));
+            m_bCopyRegisterState = false;
         }
 
         public int CopyRegister(string BlockName, int TagIndex)
@@ -489,6 +494,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
             // limit for the current data type, -1 is returned and the block is left unchanged.
             if ((m_BlockList[itemIndex].m_Length + 1) > numudLength.Maximum)
             {
+                m_bCopyRegisterState = false;
                 return -1;
             }
             else
@@ -504,6 +510,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
 
             if (m_bCopyRegisterError)
             {
+                m_bCopyRegisterState = false;
                 return -1;
             }
 
@@ -733,7 +740,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
             {
                 // When the read side overflows, this is recorded as "read full" and not as a
                 // mapping error. A write overflow is recorded as an error.
-                bTmp = CheckMappingRange(io, GetTotalLength(io), tmpBlock.m_TotalLength);
+                bTmp = CheckMappingRange(io, GetTotalLength(io) - tmpBlock.m_TotalLength, tmpBlock.m_TotalLength);
                 if (!bTmp)
                 {
                     if (io == 0)
@@ -746,9 +753,8 @@ namespace ABCC_Config.TORRELIO_and_DPV0
                     }
                 }
 
-                // The total limit is checked with this block counted again, on top of the totals
-                // that already include it.
-                if (GetTotalLength(0) + GetTotalLength(1) + tmpBlock.m_TotalLength > m_iModuleTotalSize)
+                // The totals already include this block.
+                if (GetTotalLength(0) + GetTotalLength(1) > m_iModuleTotalSize)
                 {
                     m_bMappingNoError = false;
                 }
@@ -1236,7 +1242,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
                         /* CheckRange */
                         if ((GetTotalLength(oldIO) - oldLength + length) > m_iModuleDataSize)
                         {
-                            if (m_bMappingNoError)
+                            if (m_bMappingNoError && !m_bReadFull)
                             {
                                 m_bMappingNoError = false;
                                 m_strBlockNameTmp = this.listViewBlock.Items[e.ItemIndex].SubItems[0].Text;
