@@ -6,10 +6,10 @@
 #include <stdio.h>
 #include "x11win.h"
 
-long PostMessage(unsigned long hwnd, long long msg, long long wparam, long long lparam)
+long PostMessage(unsigned long hwnd, unsigned int msg, long wparam, long lparam)
 {
     (void)wparam;
-    return x11_post(hwnd, (unsigned int)msg, (long)lparam);
+    return x11_post(hwnd, msg, lparam);
 }
 
 static int has_title(Display *d, Window w, const char *title)

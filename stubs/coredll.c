@@ -33,16 +33,16 @@ int SystemParametersInfo(unsigned int action, unsigned int param, char *buf, uns
 
 void *GetCapture(void) { return NULL; }
 
-long SendMessage(unsigned long hwnd, unsigned long msg, long wparam, long lparam)
+long SendMessage(unsigned long hwnd, unsigned int msg, long wparam, long lparam)
 {
     (void)hwnd; (void)msg; (void)wparam; (void)lparam;
     return 0;
 }
 
-long PostMessage(unsigned long hwnd, unsigned long msg, long wparam, long lparam)
+long PostMessage(unsigned long hwnd, unsigned int msg, long wparam, long lparam)
 {
     (void)wparam;
-    return x11_post(hwnd, (unsigned int)msg, lparam);
+    return x11_post(hwnd, msg, lparam);
 }
 
 int SetWindowPos(unsigned long hwnd, long after, int x, int y, int cx, int cy, unsigned int flags)

@@ -25,17 +25,17 @@ namespace DataStore
         #endregion
 
         [DllImport("coredll.dll")]
-        private static extern IntPtr SendMessage(IntPtr hwnd, Int64 wMsg, Int64 wParam, Int64 lParam);
+        private static extern IntPtr SendMessage(IntPtr hwnd, uint wMsg, IntPtr wParam, IntPtr lParam);
 
         [DllImport("coredll.dll")]
-        private static extern IntPtr PostMessage(IntPtr hwnd, Int64 wMsg, Int64 wParam, Int64 lParam);
+        private static extern IntPtr PostMessage(IntPtr hwnd, uint wMsg, IntPtr wParam, IntPtr lParam);
 
         #region For PostMessage
         [DllImport("User32.dll", EntryPoint = "SendMessage")]
-        private static extern IntPtr SendMessage_PC(IntPtr hwnd, Int64 wMsg, Int64 wParam, Int64 lParam);
+        private static extern IntPtr SendMessage_PC(IntPtr hwnd, uint wMsg, IntPtr wParam, IntPtr lParam);
 
         [DllImport("User32.dll", EntryPoint = "PostMessage")]
-        private static extern IntPtr PostMessage_PC(IntPtr hwnd, Int64 wMsg, Int64 wParam, Int64 lParam);
+        private static extern IntPtr PostMessage_PC(IntPtr hwnd, uint wMsg, IntPtr wParam, IntPtr lParam);
         #endregion
 
         #region 
@@ -47,18 +47,18 @@ namespace DataStore
         public static void PostClose(IntPtr Handle)
         {
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                PostMessage(Handle, WM_CLOSE, 0, 0);
+                PostMessage(Handle, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
             else
-                PostMessage_PC(Handle, WM_CLOSE, 0, 0);
+                PostMessage_PC(Handle, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
         }
         
         public static void PostMouseUp(Control Ctrl)
         {
 
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                PostMessage(Ctrl.Handle, WM_LBUTTONUP, 0, 0);
+                PostMessage(Ctrl.Handle, WM_LBUTTONUP, IntPtr.Zero, IntPtr.Zero);
             else
-                PostMessage_PC(Ctrl.Handle, WM_LBUTTONUP, 0, 0);
+                PostMessage_PC(Ctrl.Handle, WM_LBUTTONUP, IntPtr.Zero, IntPtr.Zero);
         }
         /// <summary>
         /// Posts only on Windows CE and does nothing elsewhere. Param1 goes out as wParam and
@@ -70,16 +70,16 @@ namespace DataStore
             //lParam:  The x and y coordinate of the cursor. These are the low-order and high-order words, respectively, of LPARAM. 
             //Low-order word is relative to the client area upper-left corner.        
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                PostMessage(Ctrl.Handle, WM_LBUTTONUP, Param1, Param2);
+                PostMessage(Ctrl.Handle, WM_LBUTTONUP, (IntPtr)Param1, (IntPtr)Param2);
         }
 
         public static void PostMouseDown(Control Ctrl)
         {
 
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                PostMessage(Ctrl.Handle, WM_LBUTTONDOWN, 0, 0);
+                PostMessage(Ctrl.Handle, WM_LBUTTONDOWN, IntPtr.Zero, IntPtr.Zero);
             else
-                PostMessage_PC(Ctrl.Handle, WM_LBUTTONDOWN, 0, 0);
+                PostMessage_PC(Ctrl.Handle, WM_LBUTTONDOWN, IntPtr.Zero, IntPtr.Zero);
         }
         /// <summary>
         /// Posts only on Windows CE and does nothing elsewhere. Param2 is the lParam.
@@ -90,14 +90,17 @@ namespace DataStore
             //lParam:  The x and y coordinate of the cursor. These are the low-order and high-order words, respectively, of LPARAM. 
             //Low-order word is relative to the client area upper-left corner.
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                PostMessage(Ctrl.Handle, WM_LBUTTONDOWN, Param1, Param2);
+                PostMessage(Ctrl.Handle, WM_LBUTTONDOWN, (IntPtr)Param1, (IntPtr)Param2);
         }
 
+        /// <summary>
+        /// Posts only on Windows CE. No key is down, and x and y go out packed in lParam.
+        /// </summary>
         public static void PostMouseMove(Control Ctrl, int x, int y)
         {
 
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                PostMessage(Ctrl.Handle, WM_MOUSEMOVE, x, y);
+                PostMessage(Ctrl.Handle, WM_MOUSEMOVE, IntPtr.Zero, (IntPtr)MAKELPARAM(x, y));
         }
 
         /// <summary>
@@ -106,7 +109,7 @@ namespace DataStore
         public static void PostClick(Control Ctrl)
         {
             if (Environment.OSVersion.Platform == PlatformID.WinCE)
-                PostMessage(Ctrl.Handle, WM_CLICK, 0, 0);
+                PostMessage(Ctrl.Handle, WM_CLICK, IntPtr.Zero, IntPtr.Zero);
         }
         public static void SetTopMost(IntPtr Dlg)
         {
