@@ -237,13 +237,19 @@ public class ProcessTests : IDisposable
 
         System.Threading.Thread.Sleep(1500);
         PR20_Lib.PR_Control.Write_SetClock(true, (ulong)DateTime.Now.AddDays(-1).ToFileTimeUtc());
-        using (var boxes = new MessageBoxes(DialogResult.OK))
+        bool waiting = true;
+        using (var boxes = new MessageBoxes(DialogResult.OK) { Seen = () => waiting = Reflect.Get<DataStore.DataStore>(core, "TagDataStore").dlg.Visible })
         {
             Assert.False(core.DumpAlarmandData());
             Assert.Equal("The clock was set back before data already dumped. Dump the data to the external storage first.", boxes.Texts.Single());
         }
+        Assert.False(waiting);
         Assert.Equal(1, Events().Count(e => e.StartsWith("15")));
         Assert.Equal(0, History());
+
+        PR20_Lib.PR_Control.Write_SetClock(true, 0);
+        core.ClearAlarm();
+        Assert.True(core.DumpAlarmandData());
     }
 
     [Fact]
@@ -331,8 +337,8 @@ public class ProcessTests : IDisposable
         Directory.CreateDirectory(Store + "/DataLog");
         File.WriteAllText(Store + "/DataLog/20260501.log", "2026/05/01 10:00:00,1,2\r\n");
         File.WriteAllText(Store + "/DataLog/20260503.log", "2026/05/03 10:00:00,3,4\r\n");
-        WriteAlarms(Store + "/BatchAlarm/Alarm/Alarm.lst", new DateTime(2026, 5, 1, 12, 0, 0), new DateTime(2026, 5, 3, 12, 0, 0));
-        long start = new DateTime(2026, 5, 3).ToFileTimeUtc(), end = new DateTime(2026, 5, 3).ToFileTimeUtc();
+        WriteAlarms(Store + "/BatchAlarm/Alarm/Alarm.lst", new DateTime(2026, 5, 1, 12, 0, 0), new DateTime(2026, 5, 3, 12, 0, 0), new DateTime(2026, 5, 4, 8, 0, 0));
+        long start = new DateTime(2026, 5, 3).ToFileTimeUtc(), end = new DateTime(2026, 5, 3, 10, 0, 0).ToFileTimeUtc();
 
         core.SetNetFunction("NetDumpStart", Payload(-1, 1, start, end));
         Assert.True(Ui.Until(() => Reflect.Get<int>(core, "FTPDumpReady") == 2, 10000));
@@ -345,7 +351,7 @@ public class ProcessTests : IDisposable
         core.SetNetFunction("NetDumpFinish", null);
         Assert.True(Ui.Until(() => !DataStore.GlobalFunctions.IsPCDumping, 10000));
         Assert.Equal(new[] { "20260501.log" }, Directory.GetFiles(Store + "/DataLog").Select(Path.GetFileName));
-        Assert.Equal(new[] { new DateTime(2026, 5, 1, 12, 0, 0).ToFileTimeUtc() }, AlarmEnds(Store + "/BatchAlarm/Alarm/Alarm.lst"));
+        Assert.Equal(new[] { new DateTime(2026, 5, 1, 12, 0, 0).ToFileTimeUtc(), new DateTime(2026, 5, 4, 8, 0, 0).ToFileTimeUtc() }, AlarmEnds(Store + "/BatchAlarm/Alarm/Alarm.lst"));
         Assert.False(File.Exists("/CompressData.zip"));
         Assert.False(Directory.Exists(Store + "/MoveAlarm"));
         Assert.Equal(0, Reflect.Get<int>(core, "FTPDumpReady"));
@@ -372,6 +378,32 @@ public class ProcessTests : IDisposable
         Assert.Empty(Directory.GetFiles(Store + "/DataLog"));
         Assert.False(Directory.Exists(Store + "/MoveDataLog"));
         Assert.False(Directory.Exists(Store + "/MoveAlarm"));
+        Assert.False(File.Exists("/CompressData.zip"));
+    }
+
+    [Fact]
+    public void NetDump_WithAFileThatCannotBeRead_IsNotReady_AndItsFinishKeepsAndLinksBackEverything()
+    {
+        Start();
+        Reflect.Get<DataStore.DataStore>(core, "TagDataStore").StopDataLog();
+        Directory.CreateDirectory(Store + "/DataLog");
+        File.WriteAllText(Store + "/DataLog/20260501.log", "2026/05/01 10:00:00,1,2\r\n");
+        WriteAlarms(Store + "/BatchAlarm/Alarm/Alarm.lst", new DateTime(2026, 5, 1, 12, 0, 0));
+        Directory.CreateDirectory(Store + "/BatchRemark/Remark");
+        File.WriteAllText(Store + "/BatchRemark/Remark/Batch1.txt", "in use");
+
+        using (new FileStream(Store + "/BatchRemark/Remark/Batch1.txt", FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+        using (var boxes = new MessageBoxes(DialogResult.OK))
+        {
+            core.SetNetFunction("NetDumpStart", Payload(0));
+            Assert.True(Ui.Until(() => boxes.Texts.Count == 1 && !Reflect.Get<bool>(core, "Compressing") && DataStore.DataStore.Selected_Period == null, 10000));
+            Assert.Equal(0, Reflect.Get<int>(core, "FTPDumpReady"));
+            core.SetNetFunction("NetDumpFinish", null);
+            Assert.True(Ui.Until(() => !DataStore.GlobalFunctions.IsPCDumping, 10000));
+        }
+        Assert.True(File.Exists(Store + "/BatchRemark/Remark/Batch1.txt"));
+        Assert.Equal(new[] { "20260501.log" }, Directory.GetFiles(Store + "/DataLog").Select(Path.GetFileName));
+        Assert.Single(AlarmEnds(Store + "/BatchAlarm/Alarm/Alarm.lst"));
         Assert.False(File.Exists("/CompressData.zip"));
     }
 

@@ -202,6 +202,7 @@ namespace Process {
                   else
                      AddEventDataToList(24, "Administrator", "", null);
                   CompressDialog.ShowUI();
+                  CompressFailed = false;
                   IsCompressing = true;
                   // The progress loop runs until IsCompressing is cleared under Compr, which
                   // happens below once compression returns.
@@ -228,8 +229,9 @@ namespace Process {
                   WriteRegMsg("NetDumpFinish 2", "HVImport");
                   // Uses the Count, file list and period stored by the preceding start.
                   // ClearForDump may widen the period locally for Count 61, but the fields keep
-                  // their values.
-                  ClearForDump(Count, Folder_And_Files, dwSt, dwEt);
+                  // their values. After a failed compression nothing is cleared, and all that was
+                  // moved aside is linked back.
+                  if (!CompressFailed) ClearForDump(Count, Folder_And_Files, dwSt, dwEt);
                   LinkBackProc(Count);
                   // The HistoryDumping flag is reset only after the cleared data is linked back.
                   Registry.SetValue(sDir, "HistoryDumping", 0, RegistryValueKind.DWord);
@@ -262,9 +264,9 @@ namespace Process {
          SetNetFunction("ShowNetDump", null);
          Compressing = false;
          lock (_Access) {
-            // A value of 2 marks the archive as complete. NetDumpStart set it to 1, and
-            // NetDumpProc resets it to 0.
-            FTPDumpReady = 2;
+            // A value of 2 marks the archive as complete, and 0 a compression that failed.
+            // NetDumpStart set it to 1, and NetDumpProc resets it to 0.
+            FTPDumpReady = CompressFailed ? 0 : 2;
          }
          DataStore.DataStore.Selected_Period = null;
          PR20_Lib.DataProcessor.Set_TT(8);
@@ -309,14 +311,14 @@ namespace Process {
             String sValue = "";
             if (Msg != null) {
                Object oValue = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\BC\\ImportMsg", ValueName, "");
-               if (oValue != null) sValue = oValue.ToString();
+               if (oValue != null) sValue = oValue is String[] ? String.Join(Environment.NewLine, (String[])oValue) : oValue.ToString();
                if (ValueName.IndexOf("HVImport") >= 0) {
                   Msg = sValue + "<<<" + Environment.NewLine + "N " + DateTime.Now.ToString("MM/dd HH:mm:ss:ff") + " : " + Msg;
                }
                else
                   Msg = sValue + Environment.NewLine + DateTime.Now.ToString("MM/dd HH:mm:ss.ff") + " : " + Msg;
             }
-            Microsoft.Win32.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\BC\\ImportMsg", ValueName, Msg, RegistryValueKind.MultiString);
+            Microsoft.Win32.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\BC\\ImportMsg", ValueName, new String[] { Msg }, RegistryValueKind.MultiString);
          }
          catch (Exception Ex) {
 
@@ -345,7 +347,7 @@ namespace Process {
                      // date, stored as a FILETIME.
                      Period = TagDataStore.GetDumpClearEndTime(Count, false, true, true);
                      dEnd = DataStore.DataStore.UnixTimeToDateTime((UInt64)Period[1]);
-                     dEnd = dEnd.AddTicks(TimeSpan.FromDays(1).Ticks - 1);
+                     dEnd = dEnd.Date.AddTicks(TimeSpan.FromDays(1).Ticks - 1);
                      Period[1] = dEnd.ToFileTime();
                      dwSt = (UInt64)Period[0];
                      dwEt = (UInt64)Period[1];
@@ -503,7 +505,10 @@ namespace Process {
             }
          }
          catch (Exception Ex) {
-            MessageBox.Show(Ex.Message);
+            // What could not be read is missing from the archive, so the dump has failed. The
+            // message is shown by the main form, so that this worker does not wait on it.
+            CompressFailed = true;
+            ControlsLib.GlobalFunctions.m_MainForm.BeginInvoke((MethodInvoker)delegate { MessageBox.Show(Ex.Message); });
          }
       }
 
@@ -514,14 +519,15 @@ namespace Process {
 
       /// <summary>
       /// Final cleanup after a dump. The batch folders are removed only for a full dump (Count 0)
-      /// when m_DataTransfer is 0. The move folders and the archive are always removed.
+      /// when m_DataTransfer is 0 and the compression did not fail. The move folders and the
+      /// archive are always removed.
       /// </summary>
       private void NetDumpProc(int Count) {
-         if (DataStore.GlobalFunctions.Instrument.m_DataTransfer == 0 && Directory.Exists(@"\ResidentFlash\DataStore\BatchRemark\")) {
+         if (DataStore.GlobalFunctions.Instrument.m_DataTransfer == 0 && !CompressFailed && Directory.Exists(@"\ResidentFlash\DataStore\BatchRemark\")) {
             if (Count == 0)
                Directory.Delete(@"\ResidentFlash\DataStore\BatchRemark", true);
          }
-         if (DataStore.GlobalFunctions.Instrument.m_DataTransfer == 0 && Directory.Exists(@"\ResidentFlash\DataStore\BatchMarker\")) {
+         if (DataStore.GlobalFunctions.Instrument.m_DataTransfer == 0 && !CompressFailed && Directory.Exists(@"\ResidentFlash\DataStore\BatchMarker\")) {
             if (Count == 0)
                Directory.Delete(@"\ResidentFlash\DataStore\BatchMarker", true);
          }

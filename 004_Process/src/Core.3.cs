@@ -61,6 +61,8 @@ namespace Process
         private Dump WaitNetDump = null;
         private bool Compressing = false;
         private bool IsCompressing = false;
+        /// <summary>Set when a file or folder could not be added to the net dump's archive.</summary>
+        private static bool CompressFailed = false;
         private bool CheckFTPReady = false;
         private int FTPDumpReady = 0;
         private bool Is_DumpData = false;

@@ -812,9 +812,9 @@ public partial class Core
             }
             else
             {
-                // Outside batch mode this uses the first folder GetDirectories returns. It throws
-                // if BatchAlarm has no subfolders.
-                BatchDirs.Add(dii[0].FullName);
+                // Outside batch mode this uses the first folder GetDirectories returns, if
+                // BatchAlarm has any.
+                if (dii.Length > 0) BatchDirs.Add(dii[0].FullName);
             }
         }
         for (int midx = 0; midx < BatchDirs.Count; midx++)
@@ -940,6 +940,7 @@ public partial class Core
             GlobalFunctions.IsDumping = false;
             SetRegistry(sDir, "HistoryDumping", 0, RegistryValueKind.DWord);
             GlobalFunctions.Dump_Terminated = true;
+            TagDataStore.dlg.HideDlg();
             GlobalFunctions.ShowMsg(CoreLanguageStrings[(int)CoreLanguage.NoStorageMsg], CoreLanguageStrings[(int)CoreLanguage.CaptionMsg], MessageBoxButtons.OK);
             GlobalFunctions.Dump_Terminated = false;
             return false;
@@ -962,6 +963,7 @@ public partial class Core
                 {
                     GlobalFunctions.IsDumping = false;
                     SetRegistry(sDir, "HistoryDumping", 0, RegistryValueKind.DWord);
+                    TagDataStore.dlg.HideDlg();
                     GlobalFunctions.ShowMsg(CoreLanguageStrings[(int)CoreLanguage.LessMemMsg], CoreLanguageStrings[(int)CoreLanguage.CaptionMsg], MessageBoxButtons.OK);
                     return false;
                 }
@@ -974,6 +976,7 @@ public partial class Core
                 GlobalFunctions.IsDumping = false;
                 string tmpStr = LanguageTool.LangFuncs.GetString("DataTimeConflictMsg") + LanguageTool.LangFuncs.GetString("DumpExternalMsg");
 
+                TagDataStore.dlg.HideDlg();
                 GlobalFunctions.ShowMsg(tmpStr, CoreLanguageStrings[(int)CoreLanguage.CaptionMsg], MessageBoxButtons.OK);
                 return false;
             }
