@@ -115,12 +115,12 @@ namespace Process {
                // The compress dialog is built once and reused. Only its state is reset with
                // UI_Init on each dump.
                if (CompressDialog == null) {
-                  CompressDialog = new CompressData(ControlsLib.GlobalFunctions.m_MainForm, CoreLanguageStrings[33]);
+                  CompressDialog = new CompressData(ControlsLib.GlobalFunctions.m_MainForm, CoreLanguageStrings[(int)CoreLanguage.CompressMsg]);
                   CompressDialog.UI_Resize();
                }
                CompressDialog.UI_Init();
                if (WaitNetDump == null)
-                  WaitNetDump = new Dump(ControlsLib.GlobalFunctions.m_MainForm, CoreLanguageStrings[33]);
+                  WaitNetDump = new Dump(ControlsLib.GlobalFunctions.m_MainForm, CoreLanguageStrings[(int)CoreLanguage.CompressMsg]);
 
                ThreadPool.QueueUserWorkItem(new WaitCallback(DoNetDumpInThread), svalue1);
                WriteRegMsg("NetDumpStart 5", "HVImport");
@@ -187,10 +187,9 @@ namespace Process {
                   if (Directory.Exists(MoveAlarmPath)) AlarmBatchLinkBack();
                   CheckFTPReady = true;
                   lock (_Access) { FTPDumpReady = 1; }
-                  // The period must be published before GetDumpFiles, which presumably filters on
-                  // Selected_Period.
-                  long[] Period = new long[2] { (Int64)dwSt, (Int64)dwEt };
-                  DataStore.DataStore.Selected_Period = Period;
+                  // The period must be published before PrepareForDump, which moves aside the data
+                  // log files of Selected_Period.
+                  DataStore.DataStore.Selected_Period = new long[2] { (Int64)dwSt, (Int64)dwEt };
                   Folder_And_Files = TagDataStore.GetDumpFiles(Count);
                   SwitchAlarmToMove();
                   TagDataStore.PrepareForDump();
@@ -298,7 +297,7 @@ namespace Process {
             sw.WriteLine(DateTime.Now.ToString("MM/dd HH:mm:ss.ff") + " : " + Msg);
             sw.Close();
          }
-         catch (Exception Ex) { }
+         catch (Exception) { }
       }
 
       /// <summary>
@@ -320,7 +319,7 @@ namespace Process {
             }
             Microsoft.Win32.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\BC\\ImportMsg", ValueName, new String[] { Msg }, RegistryValueKind.MultiString);
          }
-         catch (Exception Ex) {
+         catch (Exception) {
 
          }
       }
@@ -421,7 +420,7 @@ namespace Process {
                RegFlushKeyCE(0x80000002);
             }
          }
-         catch (Exception Ex) {
+         catch (Exception) {
          }
       }
 
@@ -467,7 +466,7 @@ namespace Process {
                RegFlushKeyCE(0x80000002);
             }
          }
-         catch (Exception Ex) {
+         catch (Exception) {
          }
       }
 
@@ -491,7 +490,7 @@ namespace Process {
                lock (_Access) {
                   CurrentSize += f.Length;
                }
-               Percent = ((double)CurrentSize / (double)DumpSize) * 100;
+               Percent = ((double)CurrentSize / DumpSize) * 100;
                ShowPercent = ((int)Percent).ToString() + " %";
                lock (DataStore.DataStore.m_Storing) {
                   BC_DoCompress(f.FullName);
@@ -663,7 +662,7 @@ namespace Process {
          }
          else {
             if (IsCE) ControlsLib.GlobalFunctions.m_MainForm.TopMost = true;
-            MessageBox.Show(CoreLanguageStrings[25]);
+            MessageBox.Show(CoreLanguageStrings[(int)CoreLanguage.NoStorageCardMsg]);
             // The app closes through a WinForms timer one second later, after the message box
             // returns, instead of inside startup.
             System.Windows.Forms.Timer CloseApp = new System.Windows.Forms.Timer();

@@ -42,14 +42,14 @@ public partial class Core
         // Days counted from 1 Jan 2000, with 1 Jan 2000 as day 1. TotalDayOfMonth[month] holds the
         // days before that month in a non-leap year, and (year - 2000 + 3) / 4 adds one day for each
         // leap year before this one, 2000 included. Example: 1 Mar 2004 gives 4*365 + 59 + 1 + 1 =
-        // 1521, and line 46 then makes it 1522; 1 Jan 2001 gives 365 + 0 + 1 + 1 = 367.
-        int arg_DayCount = (year - 2000) * 365 + TotalDayOfMonth[month] + day + (year - 2000 + 3) / 4;
+        // 1521, and the leap-day line below then makes it 1522; 1 Jan 2001 gives 365 + 0 + 1 + 1 = 367.
+        int dayCount = (year - 2000) * 365 + TotalDayOfMonth[month] + day + (year - 2000 + 3) / 4;
 
         // The current year's leap day only counts once February is over. The year % 4 rule matches
         // the Gregorian calendar for every year from 2000 to 2099.
-        if ((year % 4 == 0) && (month > 2)) arg_DayCount++;
+        if ((year % 4 == 0) && (month > 2)) dayCount++;
 
-        return(arg_DayCount);
+        return(dayCount);
     }
 
     /// <summary>
@@ -84,20 +84,20 @@ public partial class Core
                 // back at three quarters. Example: m_Cycle 8 gives -1 at Tm 0, 0 at Tm 2, 1 at Tm
                 // 4 and 0 at Tm 6.
                 if (Tm <= (pTag.m_Cycle / 2))
-                    SawResult = (double)(Tm - pTag.m_Cycle / 4) / (double)(pTag.m_Cycle / 4.0);
+                    SawResult = (double)(Tm - pTag.m_Cycle / 4) / (pTag.m_Cycle / 4.0);
                 else if (Tm < pTag.m_Cycle)
-                    SawResult = (double)(pTag.m_Cycle / 4 * 3 - Tm) / (double)(pTag.m_Cycle / 4.0);
+                    SawResult = (double)(pTag.m_Cycle / 4 * 3 - Tm) / (pTag.m_Cycle / 4.0);
                 // If Tm is not below m_Cycle, SawResult stays 0 and the output is Offset.
                 SimRst = Amlitude * SawResult + Offset;
                 break;
             case 3:  //Trapezoidal
                 // Each slope has twice the gradient of the triangle and is then clipped at ±1
-                // (line 81). The result is flat tops and bottoms joined by ramps that are an
+                // below. The result is flat tops and bottoms joined by ramps that are an
                 // eighth of the cycle long.
-                if (Tm <= (pTag.m_Cycle / 4)) Normal_SawResult = (double)Tm / (double)(pTag.m_Cycle / 8.0);
+                if (Tm <= (pTag.m_Cycle / 4)) Normal_SawResult = (double)Tm / (pTag.m_Cycle / 8.0);
                 else if (Tm <= (pTag.m_Cycle / 4 * 3))
-                    Normal_SawResult = (double)(pTag.m_Cycle / 2 - Tm) / (double)(pTag.m_Cycle / 8.0);
-                else if (Tm < pTag.m_Cycle) Normal_SawResult = (double)(Tm - (double)pTag.m_Cycle) / (double)(pTag.m_Cycle / 8.0);
+                    Normal_SawResult = (double)(pTag.m_Cycle / 2 - Tm) / (pTag.m_Cycle / 8.0);
+                else if (Tm < pTag.m_Cycle) Normal_SawResult = (Tm - (double)pTag.m_Cycle) / (pTag.m_Cycle / 8.0);
 
                 // The clamp keeps the trapezoid between m_Minimum and m_Maximum. Without it the
                 // ramps would go past ±1.
@@ -168,7 +168,7 @@ public partial class Core
         StringBuilder temp = new StringBuilder(255);
         // If the key or file is missing, the empty default is returned. Values are cut to the
         // 255-character buffer.
-        int i = GetPrivateProfileString(section, Key, "", temp, 255, Bc_INIPath);
+        GetPrivateProfileString(section, Key, "", temp, 255, Bc_INIPath);
         return temp.ToString();
     }
     #endregion
@@ -491,10 +491,8 @@ public partial class Core
         long[] TimeRng = TagDataStore.GetDumpClearEndTime(Count);
         
         ClearDataA(Count);
-        DateTime startTime;
         if (TimeRng.Length > 1)
         {
-            startTime = DataStore.DataStore.UnixTimeToDateTime((ulong)TimeRng[0]);
             DateTime endTime = DataStore.DataStore.UnixTimeToDateTime((ulong)TimeRng[1]);
             // Moves the end to the last tick of that day, so alarms logged anywhere on the final
             // day are included. Example: an end of 10 May 00:00 becomes 10 May 23:59:59.9999999.
@@ -507,7 +505,6 @@ public partial class Core
         }
         else
         {
-            startTime = DataStore.DataStore.UnixTimeToDateTime((ulong)TimeRng[0]);
             ClearAlarmA((ulong)TimeRng[0], Count, 0);
         }
 
@@ -616,7 +613,6 @@ public partial class Core
             return;
 
         SetRegistry(sDir, "HistoryDumping", 1, RegistryValueKind.DWord);
-        nMessageBox pnMessageBox;
         Form mOwner;
         if (ControlsLib.GlobalFunctions.ActivePopup != null)
           mOwner = (Form)ControlsLib.GlobalFunctions.ActivePopup.Parent;
@@ -669,23 +665,19 @@ public partial class Core
                     TimeRng = TagDataStore.GetDumpClearEndTime(Count, false, false);
                 }
 
-                int aa_Count = Count;
-                bool aa_Auto = AutoDump;
-                DateTime[] aa_TimeRange;
+                DateTime[] TimeRange;
                 if (TimeRng.Length <= 1)
                 {
                     // The values are read as UTC FILETIMEs here, unlike ClearAlarmandData, which
                     // reads them with UnixTimeToDateTime.
-                    DateTime[] bb_TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]) };
-                    aa_TimeRange = bb_TimeRange;
+                    TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]) };
                 }
                 else
                 {
-                    DateTime[] bb_TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]), DateTime.FromFileTimeUtc(TimeRng[1]) };
-                    aa_TimeRange = bb_TimeRange;
+                    TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]), DateTime.FromFileTimeUtc(TimeRng[1]) };
                 }
 
-                DumpDataA(aa_Count, aa_Auto, aa_TimeRange, true);
+                DumpDataA(Count, AutoDump, TimeRange, true);
 
                 CopyConfigFile();
                 AddEventDataToList(32, Tags[1].ValueString, "", null);
@@ -983,25 +975,20 @@ public partial class Core
 
             TagDataStore.dlg.HideDlg();
 
-            int aa_Count = Count;
-            bool aa_Auto = false;
-            DateTime[] aa_TimeRange;
+            DateTime[] TimeRange;
             if (TimeRng.Length <= 1)
             {
-                DateTime[] bb_TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]) };
-                aa_TimeRange = bb_TimeRange;
+                TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]) };
             }
             else
             {
-                DateTime[] bb_TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]), DateTime.FromFileTimeUtc(TimeRng[1]) };
-                aa_TimeRange = bb_TimeRange;
+                TimeRange = new DateTime[] { DateTime.FromFileTimeUtc(TimeRng[0]), DateTime.FromFileTimeUtc(TimeRng[1]) };
             }
 
-            if (DumpDataA(aa_Count, aa_Auto, aa_TimeRange, false))
+            if (DumpDataA(Count, false, TimeRange, false))
             {
                 if (TimeRng.Length > 1)
                 {
-                    DateTime startTime = DataStore.DataStore.UnixTimeToDateTime((ulong)TimeRng[0]);
                     DateTime endTime = DataStore.DataStore.UnixTimeToDateTime((ulong)TimeRng[1]);
                     endTime = endTime.AddTicks(TimeSpan.FromDays(1).Ticks - 1);
 
@@ -1033,8 +1020,7 @@ public partial class Core
             if (DataStore.DataStore.Archieve == true)
             {
                 DataStore.DataStore.Archieve = false;
-                string arg_YesMsg_180_0 = LangFuncs.GetString("FileSystemMsg") + " " + LangFuncs.GetString("ViewonPC");
-                GlobalFunctions.ShowMsg(arg_YesMsg_180_0, LangFuncs.GetString("Message"), MessageBoxButtons.OK);
+                GlobalFunctions.ShowMsg(LangFuncs.GetString("FileSystemMsg") + " " + LangFuncs.GetString("ViewonPC"), LangFuncs.GetString("Message"), MessageBoxButtons.OK);
             }
 
             if (GlobalFunctions.IsPR20 == true)
