@@ -49,7 +49,6 @@ namespace DataStore
                 for (IP_ADAPTER_INFO info = new IP_ADAPTER_INFO(ptrAdaptersInfo, 0);
                   info != null; info = info.Next)
                 {
-                    IP_ADDR_STRING cip = info.IpAddressList;
                     Adapter = info.AdapterName;
                     Mac = BitConverter.ToString(info.Address);
                     IP = info.CurrentIpAddress.IpAddress.String;

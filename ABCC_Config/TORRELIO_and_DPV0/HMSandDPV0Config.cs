@@ -372,8 +372,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
                 tmpStHeader.m_WriteAdiCount = 0;
                 foreach (sBlock block in m_BlockList)
                 {
-                    sBlock tmp = block;
-                    tmpStHeader.m_WriteAdiCount += tmp.m_Length;
+                    tmpStHeader.m_WriteAdiCount += block.m_Length;
                 }
             }
             else
@@ -392,8 +391,7 @@ namespace ABCC_Config.TORRELIO_and_DPV0
             sfhTmp.ObjectType = typeof(stBlock);
             foreach (sBlock block in m_BlockList)
             {
-                sBlock tmp = block;
-                stBlock structBlock = new stBlock(tmp);
+                stBlock structBlock = new stBlock(block);
                 sfhTmp.WriteStructure(structBlock);
             }
             sfhTmp.Close();
@@ -562,11 +560,11 @@ namespace ABCC_Config.TORRELIO_and_DPV0
         {
             // Space and ASCII punctuation are blocked, except underscore (95). Letters, digits and
             // control keys such as backspace pass through.
-            if ((e.KeyChar >= (char)32 && e.KeyChar <= (char)47) ||
-                (e.KeyChar >= (char)58 && e.KeyChar <= (char)64) ||
-                (e.KeyChar >= (char)91 && e.KeyChar <= (char)94) ||
-                e.KeyChar == (char)96 ||
-                (e.KeyChar >= (char)123 && e.KeyChar <= (char)126))
+            if ((e.KeyChar >= 32 && e.KeyChar <= 47) ||
+                (e.KeyChar >= 58 && e.KeyChar <= 64) ||
+                (e.KeyChar >= 91 && e.KeyChar <= 94) ||
+                e.KeyChar == 96 ||
+                (e.KeyChar >= 123 && e.KeyChar <= 126))
             {
                 e.Handled = true;
             }
